@@ -246,6 +246,20 @@ namespace MonYo {
 
         //----------------　メインパレットの寸法設定　----------------//
         public void SetImageParms( string unit, float reso, int width, int height ){
+            Size size = ImageSize( unit, reso, width, height );
+
+            FormMain.frmMain.bmpPrimeCanvas = new Bitmap( size.Width, size.Height );
+            Graphics gr = Graphics.FromImage( FormMain.frmMain.bmpPrimeCanvas );
+            gr.Clear( Color.White );
+            pbCanvas.Image = FormMain.frmMain.bmpPrimeCanvas;
+
+            curReso = reso;
+            curSizeX = size.Width;
+            curSizeY = size.Height;
+        }
+
+        // 単位付きの寸法をピクセルに換算する（標本イメージと共用）
+        public static Size ImageSize( string unit, float reso, int width, int height ){
             int sizeX = 100, sizeY = 100;
 
             // unit must be one of the combo texts; any other value leaves the 100 x 100 default.
@@ -269,15 +283,7 @@ namespace MonYo {
                     sizeY = ( int ) ( reso * height );
                     break;
             }
-
-            FormMain.frmMain.bmpPrimeCanvas = new Bitmap( sizeX, sizeY );
-            Graphics gr = Graphics.FromImage( FormMain.frmMain.bmpPrimeCanvas );
-            gr.Clear( Color.White );
-            pbCanvas.Image = FormMain.frmMain.bmpPrimeCanvas;
-
-            curReso = reso;
-            curSizeX = sizeX;
-            curSizeY = sizeY;
+            return new Size( sizeX, sizeY );
         }
 
         //----------------　表示域の横縦サイズの再設定　----------------//

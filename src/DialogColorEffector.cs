@@ -1,0 +1,11 @@
+using System;
+using System.Windows.Forms;
+
+namespace MonYo
+{
+    // Placeholder until this class's issue is done.
+    public class DialogColorEffector : Form
+    {
+
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+using System.Windows.Forms;
+
+namespace MonYo
+{
+    // Placeholder until this class's issue is done.
+    public class DialogColorPallet : Form
+    {
+        public void OpenColorPallet() { }
+        public void ClearColorPallet() { }
+    }
+}
