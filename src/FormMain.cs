@@ -1715,10 +1715,15 @@ namespace MonYo
                 "|PNG(*.png)|*.png" +
                 "|GIF(*.gif)|*.gif";
   			if (openFileDialog1.ShowDialog() == DialogResult.OK)
+				LoadMotif(openFileDialog1.FileName);
+		}
+
+        // 標本イメージをファイル名から読込（標本イメージパレットからも）
+		public void LoadMotif(string fileName)
 			{
                 // The previous motif is kept for UndoMotif before it is replaced.
                 bmpSecondMotif = new Bitmap(bmpPrimeMotif);
-				motifFileName = openFileDialog1.FileName;
+				motifFileName = fileName;
 				Image image = Image.FromFile(motifFileName);
 				Rectangle rect = new Rectangle(0, 0, image.Width, image.Height);
 				// The file is copied into a fresh 32bpp bitmap. Graphics.FromImage cannot draw on
@@ -1732,7 +1737,6 @@ namespace MonYo
 				frmMotif.pbMotif.Image = bmpPrimeMotif;
 				frmMotif.Text = "標本イメージ :" + frmMotif.ZoomVal[frmMotif.ZoomLevel] + "%";
                 flagMotifBuilt = true;
-			}
 		}
 
 
