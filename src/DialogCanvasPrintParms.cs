@@ -1,11 +1,21 @@
+#region Using
 using System;
-using System.Windows.Forms;
+#endregion
 
-namespace MonYo
-{
-    // Placeholder until this class's issue is done.
-    public class DialogCanvasPrintParms : Form
-    {
+namespace MonYo {
+    /// <summary>
+    /// DialogMotifPrintParms acting on the canvas.
+    /// </summary>
+    public class DialogCanvasPrintParms : DialogMotifPrintParms {
+        public DialogCanvasPrintParms(){
+            this.Name = "DialogCanvasPrintParms";
+            this.Text = "キャンバスの印刷設定";
+        }
 
+        protected override void SetPrintReso( float resoH, float resoV ){
+            FormMain.frmCanvas.prnResoH = resoH;
+            FormMain.frmCanvas.prnResoV = resoV;
+            FormMain.frmMain.bmpPrimeCanvas.SetResolution( resoH, resoV );
+        }
     }
 }

@@ -1,11 +1,20 @@
+#region Using
 using System;
-using System.Windows.Forms;
+#endregion
 
-namespace MonYo
-{
-    // Placeholder until this class's issue is done.
-    public class DialogSettingCanvas : Form
-    {
+namespace MonYo {
+    /// <summary>
+    /// DialogSettingMotif acting on the canvas: a new white canvas of the size asked for.
+    /// </summary>
+    public class DialogSettingCanvas : DialogSettingMotif {
+        public DialogSettingCanvas(){
+            this.Name = "DialogSettingCanvas";
+            this.Text = "キャンバスのサイズ設定";
+        }
 
+        protected override void SetImageParms( string unit, float reso, int width, int height ){
+            FormMain.frmCanvas.SetImageParms( unit, reso, width, height );
+            FormMain.frmCanvas.SetScrollBorder( FormMain.frmCanvas.curSizeX, FormMain.frmCanvas.curSizeY );
+        }
     }
 }
