@@ -64,7 +64,7 @@ namespace MonYo {
                 }
                 break;
             }
-            this.Dispose();
+            this.Close();
         }
     }
 }
