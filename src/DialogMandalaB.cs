@@ -1,11 +1,15 @@
+#region Using
 using System;
-using System.Windows.Forms;
+#endregion
 
-namespace MonYo
-{
-    // Placeholder until this class's issue is done.
-    public class DialogMandalaB : Form
-    {
-        public int division = 6;
+namespace MonYo {
+    /// <summary>
+    /// The same dialog for 曼荼羅B; it differs from DialogMandalaA only in its title.
+    /// </summary>
+    public class DialogMandalaB : DialogMandalaA {
+        public DialogMandalaB(){
+            this.Name = "DialogMandalaB";
+            this.Text = "曼荼羅Bの設定";
+        }
     }
 }

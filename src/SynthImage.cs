@@ -997,17 +997,10 @@ namespace MonYo
             {
                 y2 = sizeRepeatY / 2 + 1;
             }
-            // y3 = ceil(y2/2), so each half of the tile is split into two bands of y3. sizeRepeatY
-            // = 16 gives y2 = 8 and y3 = 4, and the copies fill columns 0..3, 4..7, 8..11 and
-            // 12..15.
-            if (y2 % 2 == 0)
-            {
-                y3 = y2 / 2;
-            }
-            else
-            {
-                y3 = y2 / 2 + 1;
-            }
+            // Each half of the tile is split into two bands of y3 = sizeRepeatY / 4, rounded down
+            // so that the bands stay inside the tile. sizeRepeatY = 16 gives y2 = 8 and y3 = 4, and
+            // the copies fill columns 0..3, 4..7, 8..11 and 12..15.
+            y3 = sizeRepeatY / 4;
             for (y = 0; y < y3; y++)
             {
                 for (x = 0; x < y3; x++)
