@@ -287,7 +287,9 @@ namespace MonYo {
             patternStyle = cmbPatternStyle.Text;
             flagLayer = chkLayer.Checked;
             flagDefaultPos = chkDefaultPos.Checked;
-            synthImg.SetSizeRepeat( frmMain.ConvertElemenUnitToPix( ( int )nudSizeX.Value ), frmMain.ConvertElemenUnitToPix( ( int )nudSizeY.Value ) );
+            // These five styles build a square tile: 縦 takes the size of 横.
+            bool square = Array.IndexOf( new string[]{ "2面対角軸鏡映A", "2面対角軸鏡映B", "4面回転対称", "8面鏡映", "16面鏡映" }, patternStyle ) >= 0;
+            synthImg.SetSizeRepeat( frmMain.ConvertElemenUnitToPix( ( int )nudSizeX.Value ), frmMain.ConvertElemenUnitToPix( ( int )( square ? nudSizeX : nudSizeY ).Value ) );
             synthImg.SetNumRepeat( ( int )nudNumX.Value, ( int )nudNumY.Value );
             synthImg.SetOffset( frmMain.ConvertElemenUnitToPix( ( int )nudOffsetX.Value ), frmMain.ConvertElemenUnitToPix( ( int )nudOffsetY.Value ) );
             synthImg.SetInterval( frmMain.ConvertElemenUnitToPix( ( int )nudIntervalX.Value ), frmMain.ConvertElemenUnitToPix( ( int )nudIntervalY.Value ) );

@@ -209,7 +209,7 @@ namespace MonYo {
 
         //----------------　トリミングその２（枠線によるトリミング）　----------------//
         public void TrimImage(){
-            // flagTrimDone stays set until a later left-button release, so repeated right clicks
+            // flagTrimDone stays set until the next frame is begun, so repeated right clicks
             // don't crop the already cropped image again.
             if( ( FormMain.frmMain.modeTrimming ) && ( flagTrimDone == false ) ){
                 // Uses the selection converted to canvas pixels, not the on-screen frame.
@@ -365,6 +365,7 @@ namespace MonYo {
         // トリミング描画、開始
         private void BeginTrimming( int X, int Y ){
             flagMousDown = true;
+            flagTrimDone = false;
             pbCanvas.Cursor = Cursors.Cross;
             Xfrom = X;
             Yfrom = Y;

@@ -175,7 +175,7 @@ namespace MonYo
         private MenuItem viewMandalaB;
 
         public int CanvasAreaNo;
-        public Color CmnBackColor;
+        public Color CmnBackColor = Color.White;
         private ToolBarButton tbComposition;
         private ToolBarButton toolBarButton7;
         private ToolBarButton tbBtnScrollLeft;
@@ -2129,6 +2129,7 @@ namespace MonYo
             viewPainter.Enabled = false;	// 入力不可にする
             // Opening the figure maker from the View menu also presses the motif-mode button,
             // keeping the two in step.
+            modeMotif = true;
             tbModeMotif.Pushed = true;		// ボタンを押した状態にする
         }
 
@@ -2137,6 +2138,7 @@ namespace MonYo
         {
             viewPainter.Enabled = true;	// 入力可にする
             flagPaintTool = false;
+            modeMotif = false;
             tbModeMotif.Pushed = false;		// ボタンを放した状態にする
         }
 

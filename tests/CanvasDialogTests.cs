@@ -70,6 +70,53 @@ namespace MonYo.Tests
         }
 
         [Fact]
+        public void ClearMenusLeaveOpaqueWhiteImages()
+        {
+            FormMain main = App.Main;
+            Bitmap saved = PaintCanvas(Color.Blue, 100);
+            Graphics.FromImage(main.bmpPrimeMotif).Clear(Color.Blue);
+            App.Menu("setClearCanvas");
+            App.Menu("setClearMotif");
+            foreach (Bitmap b in new[] { main.bmpPrimeCanvas, main.bmpPrimeMotif })
+            {
+                int notWhite = 0;
+                for (int y = 0; y < b.Height; y++)
+                    for (int x = 0; x < b.Width; x++)
+                        if (Pixel(b, x, y) != Color.White.ToArgb()) notWhite++;
+                Assert.Equal(0, notWhite);
+            }
+            RestoreCanvas(saved);
+        }
+
+        [Fact]
+        public void EachTrimmingFrameOnTheCanvasIsTheOneCropped()
+        {
+            FormMain main = App.Main;
+            Bitmap saved = PaintCanvas(Color.White, 0);
+            PictureBox pb = FormMain.frmCanvas.pbCanvas;
+            float z = FormMain.frmCanvas.zoomRatio;
+            App.Toolbar("tbTrimming");
+            try
+            {
+                foreach (Point to in new[] { new Point(200, 100), new Point(130, 80) })
+                {
+                    App.Mouse(pb, "MouseDown", 0, 0);
+                    App.Mouse(pb, "MouseMove", to.X, to.Y);
+                    App.Mouse(pb, "MouseUp", to.X, to.Y);
+                    App.Mouse(pb, "MouseDown", to.X, to.Y, MouseButtons.Right);
+                    Assert.Equal(new Size((int)(to.X / z) + 1, (int)(to.Y / z) + 1), main.bmpPrimeCanvas.Size);
+                    App.Menu("setUndoCanvas");
+                }
+            }
+            finally
+            {
+                App.Toolbar("tbTrimming");
+                App.Toolbar("tbComposition");
+                RestoreCanvas(saved);
+            }
+        }
+
+        [Fact]
         public void ResizeStretchesTheCanvasToTheSizeAsked()
         {
             FormMain main = App.Main;

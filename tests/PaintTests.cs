@@ -60,6 +60,27 @@ namespace MonYo.Tests
         }
 
         [Fact]
+        public void ViewMenuFigureMakerDrawsUntilItIsClosed()
+        {
+            FormMain main = App.Main;
+            if (main.synthImg == null) main.synthImg = new SynthImage();
+            App.Menu("viewColorPallet");
+            App.Menu("viewPainter");
+            FormMain.dlgColorPallet.StoreColor(0, Color.Red);
+            App.Click(FormMain.dlgColorPallet);
+            float zoom = FormMain.frmMotif.zoomRatio;
+            App.Mouse(FormMain.frmMotif.pbMotif, "MouseDown", (int)(100 * zoom), (int)(100 * zoom));
+            Assert.Equal(Color.Red.ToArgb(), main.bmpPrimeMotif.GetPixel(100, 100).ToArgb());
+
+            FormMain.dlgAutoPlace.Close();
+            main.bmpPrimeMotif.SetPixel(100, 100, Color.White);
+            App.Mouse(FormMain.frmMotif.pbMotif, "MouseDown", (int)(100 * zoom), (int)(100 * zoom));
+            Assert.Equal(Color.White.ToArgb(), main.bmpPrimeMotif.GetPixel(100, 100).ToArgb());
+            FormMain.dlgColorPallet.Close();
+            App.Menu("setUndoMotif");
+        }
+
+        [Fact]
         public void PaletteIsReadBackFromItsFileAndClearedThroughTheMenu()
         {
             FormMain main = App.Main;

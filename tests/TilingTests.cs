@@ -96,6 +96,27 @@ namespace MonYo.Tests
         }
 
         [Fact]
+        public void EveryStyleTilesOblongSizesWithSquareTilesForTheFiveSquareStyles()
+        {
+            FormMain main = App.Main;
+            Reopen();
+            PaintMotif(main);
+            string[] square = { "2面対角軸鏡映A", "2面対角軸鏡映B", "4面回転対称", "8面鏡映", "16面鏡映" };
+            foreach (object style in Control<ComboBox>("cmbPatternStyle").Items)
+                foreach (int[] mm in new[] { new[] { 30, 20 }, new[] { 20, 30 } })
+                {
+                    Control<ComboBox>("cmbPatternStyle").Text = (string)style;
+                    Control<NumericUpDown>("nudSizeX").Value = mm[0];
+                    Control<NumericUpDown>("nudSizeY").Value = mm[1];
+                    ClickMotif(330, 300);   // threw for the five before their tile was square
+                    int y = main.ConvertElemenUnitToPix(System.Array.IndexOf(square, style) >= 0 ? mm[0] : mm[1]);
+                    Assert.Equal(y, main.synthImg.sizeRepeatY);
+                    Assert.Equal(y, main.bmpSinglePattern.Height);
+                }
+            Reopen();
+        }
+
+        [Fact]
         public void UnitDialogConvertsTheShownSizes()
         {
             FormMain main = App.Main;
