@@ -507,7 +507,7 @@ namespace MonYo
 				FormMain.dlgAtelier.SetControlEnable(false);
 				flagRotation = false;
 				tmrRotation.Enabled = false;
-				btnAutoRotation.Text = "回転";
+				btnAutoRotation.Text = "連続";
 				FormMain.dlgAtelier.RefreshSetting();
 			}
 		}

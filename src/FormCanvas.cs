@@ -211,7 +211,8 @@ namespace MonYo {
         public void TrimImage(){
             // flagTrimDone stays set until the next frame is begun, so repeated right clicks
             // don't crop the already cropped image again.
-            if( ( FormMain.frmMain.modeTrimming ) && ( flagTrimDone == false ) ){
+            // Before any frame is drawn the selection is empty, and there is nothing to crop.
+            if( ( FormMain.frmMain.modeTrimming ) && ( flagTrimDone == false ) && ( trmWz > 0 ) && ( trmHz > 0 ) ){
                 // Uses the selection converted to canvas pixels, not the on-screen frame.
                 Rectangle rec_Src = new Rectangle( trmXz, trmYz, trmWz, trmHz );
                 Rectangle rec_Dst = new Rectangle( 0, 0, trmWz, trmHz );
@@ -390,23 +391,24 @@ namespace MonYo {
             int dYz = Ytoz - Yfromz + 1;
 
             // A leftward or upward drag uses the end point as the origin so width and height come
-            // out positive.
-            if( dX < 0 ){
+            // out positive. Its +1 has the other sign, so the width is 2 - dX, e.g. 41 for a drag
+            // from 50 back to 10.
+            if( dX <= 0 ){
                 trmX = Xto;
-                trmW = -dX;
+                trmW = 2 - dX;
                 trmXz = Xtoz;
-                trmWz = -dXz;
+                trmWz = 2 - dXz;
             } else {
                 trmX = Xfrom;
                 trmW = dX;
                 trmXz = Xfromz;
                 trmWz = dXz;
             }
-            if( dY < 0 ){
+            if( dY <= 0 ){
                 trmY = Yto;
-                trmH = -dY;
+                trmH = 2 - dY;
                 trmYz = Ytoz;
-                trmHz = -dYz;
+                trmHz = 2 - dYz;
             } else {
                 trmY = Yfrom;
                 trmH = dY;
@@ -420,6 +422,7 @@ namespace MonYo {
             // Drawn into bmpMon, which DisplayImage puts on screen after this returns.
             g.DrawRectangle( pen, trmX, trmY, trmW, trmH );
             g.Dispose();
+            pen.Dispose();
         }
 
         //--------　オート・スクロール機能　--------//

@@ -1734,6 +1734,7 @@ namespace MonYo
 				g.DrawImage(image, rect, rect, GraphicsUnit.Pixel);
 				g.Dispose();
 				frmMotif.SetScrollBorder(image.Width, image.Height);
+				image.Dispose();
 				frmMotif.pbMotif.Image = bmpPrimeMotif;
 				frmMotif.Text = "標本イメージ :" + frmMotif.ZoomVal[frmMotif.ZoomLevel] + "%";
                 flagMotifBuilt = true;
@@ -1756,10 +1757,13 @@ namespace MonYo
                 Image image = Image.FromFile(openFileDialog1.FileName);
                 Rectangle rect = new Rectangle(0, 0, image.Width, image.Height);
                 Rectangle r = new Rectangle(0, 0, frmCanvas.pbCanvas.Width, frmCanvas.pbCanvas.Height);
+                bmpSecondCanvas = new Bitmap(bmpPrimeCanvas);	// 元に戻しバッファに保存
                 bmpPrimeCanvas = new Bitmap(image.Width, image.Height);
                 Graphics g = Graphics.FromImage(bmpPrimeCanvas);
                 g.DrawImage(image, rect, rect, GraphicsUnit.Pixel);
                 g.Dispose();
+                image.Dispose();
+                DialogTrimming.ResetCanvasSize();
                 frmCanvas.pbCanvas.Image = bmpPrimeCanvas;
             }
         }
@@ -1845,6 +1849,7 @@ namespace MonYo
             PrintDocument pd = new PrintDocument();
             pd.PrintPage += new PrintPageEventHandler(printDocument2_PrintPage);
             pageSetupDialogMotif.Document = pd;
+            printDlgMotif.Document = pd;
             if (pageSetupDialogMotif.ShowDialog() == DialogResult.OK)
             {
                 if (printDlgMotif.ShowDialog() == DialogResult.OK)
@@ -1860,6 +1865,7 @@ namespace MonYo
             PrintDocument pdCanvas = new PrintDocument();
             pdCanvas.PrintPage += new PrintPageEventHandler(printDocument1_PrintPage);
             pageSetupDialogCanvas.Document = pdCanvas;
+            printDlgCanvas.Document = pdCanvas;
             if (pageSetupDialogCanvas.ShowDialog() == DialogResult.OK)
             {
                 if (printDlgCanvas.ShowDialog() == DialogResult.OK)
@@ -2050,71 +2056,79 @@ namespace MonYo
         private void ShowDialogColorEffector()
         {
             dlgColorEffctor = new DialogColorEffector();
-            dlgColorEffctor.ShowDialog();
+            dlgColorEffctor.StartPosition = FormStartPosition.Manual;
             dlgColorEffctor.Top = 500;	// 表示位置の設定
             dlgColorEffctor.Left = 600;
+            dlgColorEffctor.ShowDialog();
         }
 
         // 標本イメージ-サイズ設定ダイアログ生成
         private void ShowDialogSettingMotif()
         {
             dlgSettingMotif = new DialogSettingMotif();
-            dlgSettingMotif.ShowDialog();
+            dlgSettingMotif.StartPosition = FormStartPosition.Manual;
             dlgSettingMotif.Top = 500;	// 表示位置の設定
             dlgSettingMotif.Left = 600;
+            dlgSettingMotif.ShowDialog();
         }
 
         // キャンバス-サイズ設定ダイアログ生成
         private void ShowDialogSettingCanvas()
         {
             dlgSettingCanvas = new DialogSettingCanvas();
-            dlgSettingCanvas.ShowDialog();
+            dlgSettingCanvas.StartPosition = FormStartPosition.Manual;
             dlgSettingCanvas.Top = 500;	// 表示位置の設定
             dlgSettingCanvas.Left = 600;
+            dlgSettingCanvas.ShowDialog();
         }
 
         // トリミングダイアログ生成
         private void ShowDialogTrimming()
         {
             dlgTrimming = new DialogTrimming();
-            dlgTrimming.ShowDialog();
+            dlgTrimming.StartPosition = FormStartPosition.Manual;
             dlgTrimming.Top = 500;	// 表示位置の設定
             dlgTrimming.Left = 600;
+            dlgTrimming.ShowDialog();
         }
 
         // リサイズダイアログ生成
         private void ShowDialogResize()
         {
             dlgResize = new DialogResize();
-            dlgResize.ShowDialog();
+            dlgResize.StartPosition = FormStartPosition.Manual;
             dlgResize.Top = 500;	// 表示位置の設定
             dlgResize.Left = 600;
+            dlgResize.ShowDialog();
         }
 
         // 印刷設定ダイアログ生成
         private void ShowDialogMotifPrintParms()
         {
             dlgMotifPrintParms = new DialogMotifPrintParms();
-            dlgMotifPrintParms.ShowDialog();
+            dlgMotifPrintParms.StartPosition = FormStartPosition.Manual;
             dlgMotifPrintParms.Top = 500;	// 表示位置の設定
             dlgMotifPrintParms.Left = 600;
+            dlgMotifPrintParms.ShowDialog();
         }
 
         private void ShowDialogCanvasPrintParms()
         {
             dlgCanvasPrintParms = new DialogCanvasPrintParms();
-            dlgCanvasPrintParms.ShowDialog();
+            dlgCanvasPrintParms.StartPosition = FormStartPosition.Manual;
             dlgCanvasPrintParms.Top = 500;	// 表示位置の設定
             dlgCanvasPrintParms.Left = 600;
+            dlgCanvasPrintParms.ShowDialog();
         }
 
         // 単位設定ダイアログ生成
         private void ShowDialogSettingUnit()
         {
             dlgSettingUnit = new DialogSettingUnit();
-            dlgSettingUnit.ShowDialog();
+            dlgSettingUnit.StartPosition = FormStartPosition.Manual;
             dlgSettingUnit.Top = 100;		// 表示位置
             dlgSettingUnit.Left = 100;
+            dlgSettingUnit.ShowDialog();
         }
 
         // プロット①ダイアログ生成
@@ -2159,7 +2173,6 @@ namespace MonYo
         public void CloseDialogSamplingRegion()
         {
             setSampleRegion.Enabled = true;	// 入力可にする
-            flagPaintTool = false;
         }
 
 

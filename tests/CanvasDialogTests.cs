@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Windows.Forms;
 using MonYo;
@@ -98,13 +99,20 @@ namespace MonYo.Tests
             App.Toolbar("tbTrimming");
             try
             {
-                foreach (Point to in new[] { new Point(200, 100), new Point(130, 80) })
+                // A right click before any frame is drawn crops nothing.
+                App.Mouse(pb, "MouseDown", 10, 10, MouseButtons.Right);
+                Assert.Equal(saved.Size, main.bmpPrimeCanvas.Size);
+                // The last frame is dragged leftward and upward, from (200, 100) back to (70, 20).
+                Point[] from = { new Point(0, 0), new Point(0, 0), new Point(200, 100) };
+                Point[] to = { new Point(200, 100), new Point(130, 80), new Point(70, 20) };
+                for (int i = 0; i < 3; i++)
                 {
-                    App.Mouse(pb, "MouseDown", 0, 0);
-                    App.Mouse(pb, "MouseMove", to.X, to.Y);
-                    App.Mouse(pb, "MouseUp", to.X, to.Y);
-                    App.Mouse(pb, "MouseDown", to.X, to.Y, MouseButtons.Right);
-                    Assert.Equal(new Size((int)(to.X / z) + 1, (int)(to.Y / z) + 1), main.bmpPrimeCanvas.Size);
+                    App.Mouse(pb, "MouseDown", from[i].X, from[i].Y);
+                    App.Mouse(pb, "MouseMove", to[i].X, to[i].Y);
+                    App.Mouse(pb, "MouseUp", to[i].X, to[i].Y);
+                    App.Mouse(pb, "MouseDown", to[i].X, to[i].Y, MouseButtons.Right);
+                    Assert.Equal(new Size(Math.Abs((int)(to[i].X / z) - (int)(from[i].X / z)) + 1,
+                        Math.Abs((int)(to[i].Y / z) - (int)(from[i].Y / z)) + 1), main.bmpPrimeCanvas.Size);
                     App.Menu("setUndoCanvas");
                 }
             }

@@ -97,6 +97,29 @@ namespace MonYo.Tests
             for (int i = 0; i < 100 && (!Directory.Exists(pdf) || Directory.GetFiles(pdf).Length == before); i++)
                 System.Threading.Thread.Sleep(100);
             Assert.True(Directory.GetFiles(pdf).Length > before);
+
+            // Through File > 標本イメージの印刷 and キャンバスの印刷, the print dialog that follows page
+            // setup is handed the same document, so the printer chosen there is the one printed to.
+            foreach (string item in new[] { "Motif", "Canvas" })
+            {
+                PageSetupDialog setup = (PageSetupDialog)App.Field(main, "pageSetupDialog" + item);
+                PrintDialog print = (PrintDialog)App.Field(main, "printDlg" + item);
+                bool same = false;
+                Timer timer = new Timer { Interval = 200 };
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms)
+                        if (f.Modal)
+                        {
+                            if (f.Text == "Print") { same = print.Document == setup.Document; timer.Stop(); }
+                            App.Click(f, f.Text == "Print" ? "Cancel" : "OK");
+                            return;
+                        }
+                };
+                timer.Start();
+                App.Menu("menuFilePrint" + item);
+                Assert.True(same);
+            }
         }
     }
 }
