@@ -666,11 +666,11 @@ namespace MonYo
             // 
             // printDocCanvas
             // 
-            this.printDocCanvas.PrintPage += new System.Drawing.Printing.PrintPageEventHandler(this.printDocument1_PrintPage);
+            this.printDocCanvas.PrintPage += new System.Drawing.Printing.PrintPageEventHandler(this.printDocCanvas_PrintPage);
             // 
             // printDocMotif
             // 
-            this.printDocMotif.PrintPage += new System.Drawing.Printing.PrintPageEventHandler(this.printDocument2_PrintPage);
+            this.printDocMotif.PrintPage += new System.Drawing.Printing.PrintPageEventHandler(this.printDocMotif_PrintPage);
             // 
             // printDlgMotif
             // 
@@ -1314,7 +1314,7 @@ namespace MonYo
 
 
         // 印刷処理ハンドラ
-		private void printDocument1_PrintPage(object sender, System.Drawing.Printing.PrintPageEventArgs e)
+		private void printDocCanvas_PrintPage(object sender, System.Drawing.Printing.PrintPageEventArgs e)
 		{
 			// Draws at the graphics origin at the bitmap's physical size, taken from its dpi.
 			// Margins from page setup are not applied.
@@ -1328,7 +1328,7 @@ namespace MonYo
         }
 
         // 印刷処理ハンドラ
-        private void printDocument2_PrintPage(object sender, System.Drawing.Printing.PrintPageEventArgs e)
+        private void printDocMotif_PrintPage(object sender, System.Drawing.Printing.PrintPageEventArgs e)
 		{
 			e.Graphics.DrawImageUnscaled(bmpPrimeMotif, 0, 0);
 		}
@@ -1847,7 +1847,7 @@ namespace MonYo
             // A new PrintDocument is built on each call and given to page setup, so page settings
             // do not carry over between prints.
             PrintDocument pd = new PrintDocument();
-            pd.PrintPage += new PrintPageEventHandler(printDocument2_PrintPage);
+            pd.PrintPage += new PrintPageEventHandler(printDocMotif_PrintPage);
             pageSetupDialogMotif.Document = pd;
             printDlgMotif.Document = pd;
             if (pageSetupDialogMotif.ShowDialog() == DialogResult.OK)
@@ -1863,7 +1863,7 @@ namespace MonYo
         private void PrintCanvas()
         {
             PrintDocument pdCanvas = new PrintDocument();
-            pdCanvas.PrintPage += new PrintPageEventHandler(printDocument1_PrintPage);
+            pdCanvas.PrintPage += new PrintPageEventHandler(printDocCanvas_PrintPage);
             pageSetupDialogCanvas.Document = pdCanvas;
             printDlgCanvas.Document = pdCanvas;
             if (pageSetupDialogCanvas.ShowDialog() == DialogResult.OK)
