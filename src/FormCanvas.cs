@@ -127,7 +127,7 @@ namespace MonYo {
             Rectangle rec_Src = new Rectangle( 0, 0, FormMain.frmMain.bmpPrimeCanvas.Width, FormMain.frmMain.bmpPrimeCanvas.Height );
             Rectangle rec_Dst = new Rectangle( 0, 0, wz, hz );
             FormMain.frmMain.ZoomImage( FormMain.frmMain.bmpPrimeCanvas, bmpZoomCanvas, rec_Src, rec_Dst );
-            FormMain.frmCanvas.pbCanvas.Image = ( Image )bmpZoomCanvas;
+            FormMain.frmCanvas.pbCanvas.Image = bmpZoomCanvas;
 
             FormMain.frmCanvas.Text = "キャンバス :" + ZoomVal[ ZoomLevel ].ToString() + "%";
 
@@ -198,9 +198,9 @@ namespace MonYo {
 
             // The old image is copied before bmpPrimeCanvas is replaced, because it is the source
             // of the DrawImage below.
-            FormMain.frmMain.bmpSecondCanvas = new Bitmap( ( Image )FormMain.frmMain.bmpPrimeCanvas );
+            FormMain.frmMain.bmpSecondCanvas = new Bitmap( FormMain.frmMain.bmpPrimeCanvas );
             FormMain.frmMain.bmpPrimeCanvas = new Bitmap( trmW, trmH );
-            Graphics g = Graphics.FromImage( ( Image )FormMain.frmMain.bmpPrimeCanvas );
+            Graphics g = Graphics.FromImage( FormMain.frmMain.bmpPrimeCanvas );
             g.DrawImage( FormMain.frmMain.bmpSecondCanvas, rec_Dst, rec_Src, GraphicsUnit.Pixel );
             g.Dispose();
 
@@ -217,9 +217,9 @@ namespace MonYo {
                 Rectangle rec_Src = new Rectangle( trmXz, trmYz, trmWz, trmHz );
                 Rectangle rec_Dst = new Rectangle( 0, 0, trmWz, trmHz );
 
-                FormMain.frmMain.bmpSecondCanvas = new Bitmap( ( Image )FormMain.frmMain.bmpPrimeCanvas );
+                FormMain.frmMain.bmpSecondCanvas = new Bitmap( FormMain.frmMain.bmpPrimeCanvas );
                 FormMain.frmMain.bmpPrimeCanvas = new Bitmap( trmWz, trmHz );
-                Graphics g = Graphics.FromImage( ( Image )FormMain.frmMain.bmpPrimeCanvas );
+                Graphics g = Graphics.FromImage( FormMain.frmMain.bmpPrimeCanvas );
                 g.DrawImage( FormMain.frmMain.bmpSecondCanvas, rec_Dst, rec_Src, GraphicsUnit.Pixel );
                 g.Dispose();
                 flagTrimDone = true;
@@ -235,14 +235,14 @@ namespace MonYo {
             // expW x expH rather than padding it.
             Rectangle rec_Dst = new Rectangle( 0, 0, expW, expH );
 
-            FormMain.frmMain.bmpSecondCanvas = new Bitmap( ( Image )FormMain.frmMain.bmpPrimeCanvas );
+            FormMain.frmMain.bmpSecondCanvas = new Bitmap( FormMain.frmMain.bmpPrimeCanvas );
             FormMain.frmMain.bmpPrimeCanvas = new Bitmap( expW, expH );
-            Graphics g = Graphics.FromImage( ( Image )FormMain.frmMain.bmpPrimeCanvas );
+            Graphics g = Graphics.FromImage( FormMain.frmMain.bmpPrimeCanvas );
             g.DrawImage( FormMain.frmMain.bmpSecondCanvas, rec_Dst, rec_Src, GraphicsUnit.Pixel );
             g.Dispose();
 
             // Shows the unzoomed bitmap directly, without going through DisplayImage.
-            FormMain.frmCanvas.pbCanvas.Image = ( Image )FormMain.frmMain.bmpPrimeCanvas;
+            FormMain.frmCanvas.pbCanvas.Image = FormMain.frmMain.bmpPrimeCanvas;
         }
 
         //----------------　メインパレットの寸法設定　----------------//
@@ -314,7 +314,7 @@ namespace MonYo {
             if( FormMain.frmMain.modeTrimming && !flagTrimDone ){
                 MarkTrimmingArea( bmpMon );
             }
-            pbCanvas.Image = ( Image )bmpMon;
+            pbCanvas.Image = bmpMon;
         }
 
         private void pbCanvas_MouseDown( object sender, MouseEventArgs e ){
@@ -341,7 +341,7 @@ namespace MonYo {
                 Yto = e.Y;
                 // Redrawing from the canvas on every move erases the previous frame before the new
                 // one is drawn.
-                Bitmap bmpWorkCanvas = new Bitmap( ( Image )FormMain.frmMain.bmpPrimeCanvas );
+                Bitmap bmpWorkCanvas = new Bitmap( FormMain.frmMain.bmpPrimeCanvas );
                 DisplayImage( bmpWorkCanvas, 0, 0 );
 
             } else {
@@ -417,7 +417,7 @@ namespace MonYo {
             }
             pbCanvas.Image = FormMain.frmMain.bmpSecondCanvas;
 
-            Graphics g = Graphics.FromImage( ( Image )bmpMon );
+            Graphics g = Graphics.FromImage( bmpMon );
             Pen pen = new Pen( Color.LawnGreen, trmLine );
             // Drawn into bmpMon, which DisplayImage puts on screen after this returns.
             g.DrawRectangle( pen, trmX, trmY, trmW, trmH );
@@ -427,7 +427,7 @@ namespace MonYo {
 
         //--------　オート・スクロール機能　--------//
         public void AutoScrollImage( int intvTime ){
-            Bitmap workBmp = new Bitmap( ( Image )FormMain.frmMain.bmpPrimeCanvas );
+            Bitmap workBmp = new Bitmap( FormMain.frmMain.bmpPrimeCanvas );
 
             // Each call moves the view 4 canvas pixels. Past the far limit, the offset wraps to
             // the opposite edge.

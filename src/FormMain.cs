@@ -1456,7 +1456,7 @@ namespace MonYo
                 else
                     frmCanvas.ZoomLevel = 7;		// 最大ズームレベルに制限する
                 // ZoomVal is in percent, so a ZoomVal of 150 gives a zoomRatio of 1.5.
-                frmCanvas.zoomRatio = ((float)frmCanvas.ZoomVal[frmCanvas.ZoomLevel] / 100.0f);
+                frmCanvas.zoomRatio = frmCanvas.ZoomVal[frmCanvas.ZoomLevel] / 100.0f;
                 frmCanvas.ZoomCanvas();
                 return;
             }
@@ -1467,7 +1467,7 @@ namespace MonYo
                     frmMotif.ZoomLevel++;
                 else
                     frmMotif.ZoomLevel = 9;		// 最大ズームレベルに制限する
-                frmMotif.zoomRatio = ((float)frmMotif.ZoomVal[frmMotif.ZoomLevel] / 100.0f);
+                frmMotif.zoomRatio = frmMotif.ZoomVal[frmMotif.ZoomLevel] / 100.0f;
                 frmMotif.ZoomMotif();
                 return;
             }
@@ -1479,7 +1479,7 @@ namespace MonYo
                     frmCanvas.ZoomLevel--;
                 else
                     frmCanvas.ZoomLevel = 0;		// 最小ズームレベルに制限する
-                frmCanvas.zoomRatio = ((float)frmCanvas.ZoomVal[frmCanvas.ZoomLevel] / 100.0f);
+                frmCanvas.zoomRatio = frmCanvas.ZoomVal[frmCanvas.ZoomLevel] / 100.0f;
                 frmCanvas.ZoomCanvas();
                 return;
             }
@@ -1490,7 +1490,7 @@ namespace MonYo
                     frmMotif.ZoomLevel--;
                 else
                     frmMotif.ZoomLevel = 0;		// 最小ズームレベルに制限する
-                frmMotif.zoomRatio = ((float)frmMotif.ZoomVal[frmMotif.ZoomLevel] / 100.0f);
+                frmMotif.zoomRatio = frmMotif.ZoomVal[frmMotif.ZoomLevel] / 100.0f;
                 frmMotif.ZoomMotif();
                 return;
             }
@@ -2376,19 +2376,19 @@ namespace MonYo
         {
             int pix = 0;
 
-            float currentReso = (float)frmCanvas.curReso;
+            float currentReso = frmCanvas.curReso;
             switch (curUnit)
 	        {
                 case FormMain.ELMENTUNIT.mm:
-                    pix = (int)(currentReso * (float)val / 25.4);
+                    pix = (int)(currentReso * val / 25.4);
                     break;
 
                 case FormMain.ELMENTUNIT.cm:
-                    pix = (int)((float)currentReso * (float)val / 2.54);
+                    pix = (int)(currentReso * val / 2.54);
                     break;
 
                 case FormMain.ELMENTUNIT.inch:
-                    pix = (int)((float)currentReso * (float)val);
+                    pix = (int)(currentReso * val);
                     break;
 
                 case FormMain.ELMENTUNIT.pix:
@@ -2403,7 +2403,7 @@ namespace MonYo
         {
             int pix = 0;
 
-            float currentReso = (float)frmCanvas.curReso;
+            float currentReso = frmCanvas.curReso;
             switch (curUnit)
             {
                 case FormMain.ELMENTUNIT.mm:
@@ -2415,7 +2415,7 @@ namespace MonYo
                     break;
 
                 case FormMain.ELMENTUNIT.inch:
-                    pix = (int)((float)val / currentReso);
+                    pix = (int)(val / currentReso);
                     break;
                 case FormMain.ELMENTUNIT.pix:
                     pix = val;
