@@ -151,11 +151,10 @@ namespace MonYo {
         public void TrimImage( int LocNo, int orgW, int orgH, int trmW, int trmH ){
             int x = 0, y = 0;
 
-            int i = LocNo;
             // LocNo picks an anchor on a 3x3 grid, row by row: 0 top-left, 4 centre, 8
             // bottom-right. Any other value anchors at the top-left. Centring halves with integer
             // division, e.g. orgW 101, trmW 50 gives x 25.
-            switch( i ){
+            switch( LocNo ){
             case 0:
                 x = 0;
                 y = 0;
@@ -289,11 +288,8 @@ namespace MonYo {
 
         //----------------　表示域の横縦サイズの再設定　----------------//
         public void SetScrollBorder( int borderW, int borderH ){
-            Size screenSize = new Size();
-            screenSize.Width = borderW;
-            screenSize.Height = borderH;
             // AutoScrollMinSize sets the scrollable extent of the form.
-            AutoScrollMinSize = screenSize;
+            AutoScrollMinSize = new Size( borderW, borderH );
         }
 
         //----------------　描画部の更新　----------------//

@@ -2215,9 +2215,7 @@ namespace MonYo
         {
             //パターンバッファ保存
             bmpSecondCanvas = new Bitmap(bmpPrimeCanvas);	// 元に戻しバッファに保存
-            int i = synthImg.sizeRepeatX;
-            int j = synthImg.sizeRepeatY;
-            this.bmpSinglePattern = new Bitmap(i, j);
+            this.bmpSinglePattern = new Bitmap(synthImg.sizeRepeatX, synthImg.sizeRepeatY);
             synthImg.SetMidBmp(bmpSinglePattern);
         }
 

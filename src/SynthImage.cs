@@ -95,8 +95,7 @@ namespace MonYo
         }
         public Point GetViewClickPoint()
         {
-            Point ptView = new Point(viewX, viewY);
-            return ptView;
+            return new Point(viewX, viewY);
         }
 
         /// <summary>
