@@ -73,6 +73,15 @@ namespace MonYo.Tests
                 .Invoke(bar, new object[] { new ToolBarButtonClickEventArgs(button) });
         }
 
+        /// <summary>Chooses a unit in 単位設定 and presses 確定.</summary>
+        public static void SetUnit(string text)
+        {
+            DialogSettingUnit dlg = new DialogSettingUnit();
+            dlg.Show();
+            Find<ComboBox>(dlg).Text = text;
+            Click(dlg, "確定");
+        }
+
         /// <summary>A left click at a point of a control, as the mouse sends it.</summary>
         public static void Mouse(Control c, string evt, int x, int y, MouseButtons button = MouseButtons.Left)
         {

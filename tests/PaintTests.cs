@@ -15,13 +15,6 @@ namespace MonYo.Tests
             return (NumericUpDown)App.Field(FormMain.dlgAutoPlace, name);
         }
 
-        static void SetUnit(string text)
-        {
-            DialogSettingUnit dlg = new DialogSettingUnit();
-            App.Find<ComboBox>(dlg).Text = text;
-            App.Click(dlg, "確定");
-        }
-
         [Fact]
         public void MotifModeDrawsTheFigureInThePaletteColourAndUndoes()
         {
@@ -107,13 +100,13 @@ namespace MonYo.Tests
             FormMain main = App.Main;
             App.Toolbar("tbModeMotif");
             Nud("nudWidth").Value = 300;          // mm: 1181 pix, above the 1016 mm maximum's number
-            SetUnit("pix(ピクセル)");
+            App.SetUnit("pix(ピクセル)");
             Assert.Equal("pix", ((Label)App.Field(FormMain.dlgAutoPlace, "lblUnit")).Text);
             Assert.Equal(1181, Nud("nudWidth").Value);
             Assert.Equal(FormCanvas.WIDTH_MAXCANVAS, Nud("nudWidth").Maximum);
 
             App.Toolbar("tbModeMotif");
-            SetUnit("mm(ミリ)");
+            App.SetUnit("mm(ミリ)");
             Assert.Equal(FormMain.ELMENTUNIT.mm, main.GetCurrentUnit());
         }
     }

@@ -123,30 +123,22 @@ namespace MonYo.Tests
             Reopen();
             try
             {
-                SetUnit("pix(ピクセル)");
+                App.SetUnit("pix(ピクセル)");
                 Assert.Equal(118, Control<NumericUpDown>("nudSizeX").Value);
                 Assert.Equal(118, Control<NumericUpDown>("nudSizeY").Value);
                 Assert.Equal("単位: pix", Control<Label>("lblUnit").Text);
                 Assert.Equal(4000, Control<NumericUpDown>("nudSizeY").Maximum);
                 Assert.Equal(118, main.synthImg.sizeRepeatY);
                 // Back in mm the shown size is truncated, but the pattern keeps its pixels.
-                SetUnit("mm(ミリ)");
+                App.SetUnit("mm(ミリ)");
                 Assert.Equal(29, Control<NumericUpDown>("nudSizeX").Value);
                 Assert.Equal(118, main.synthImg.sizeRepeatX);
             }
             finally
             {
-                SetUnit("mm(ミリ)");
+                App.SetUnit("mm(ミリ)");
                 Reopen();
             }
-        }
-
-        private static void SetUnit(string text)
-        {
-            DialogSettingUnit dlg = new DialogSettingUnit();
-            dlg.Show();
-            App.Find<ComboBox>(dlg).Text = text;
-            App.Click(dlg, "確定");
         }
 
         [Fact]
